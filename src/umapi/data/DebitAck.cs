@@ -1,0 +1,120 @@
+#region Using References
+
+using System;
+using System.Xml;
+using System.Xml.Serialization;
+using System.Xml.Schema;
+using log4net;
+
+using com.torrinex.enets2.transaction.umapi.data;
+
+#endregion
+
+namespace com.torrinex.enets2.transaction.umapi.data
+{
+	[XmlRoot("debit-ack")]
+	public class DebitAck
+	{
+		private static ILog gLogL = LogManager.GetLogger(typeof(DebitAck));
+
+		[XmlElement("certId")]
+		public String certIdS = null;
+		[XmlElement("param1")]
+		public String param1S = null;
+		[XmlElement("param2")]
+		public String param2S = null;
+		[XmlElement("param3")]
+		public String param3S = null;
+		[XmlElement("param4")]
+		public String param4S = null;
+		[XmlElement("param5")]
+		public String param5S = null;
+		[XmlElement("retry")]
+		public String retryS = null;
+		[XmlElement("version")]
+		public String versionS = null;
+
+		public DebitAck()
+		{
+		}
+		public DebitAck(String certId, String param1, String param2, String param3,
+						String param4, String param5, String retry, String version)
+		{
+			if (certId != "")certIdS= certId;
+			if (param1 != "")param1S = param1;
+			if (param2 != "")param2S = param2;
+			if (param3 != "")param3S = param3;
+			if (param4 != "")param4S = param4;
+			if (param5 != "")param5S = param5;
+			if (retry != "")retryS = retry;
+			if (version != "")versionS = version;
+		}
+
+		public void setCertId(String certId)
+		{
+			certIdS = certId;
+		}
+		public void setParam1(String param1)
+		{
+			param1S = param1;
+		}
+		public void setParam2(String param2)
+		{
+			param2S = param2;
+		}
+		public void setParam3(String param3)
+		{
+			param3S = param3;
+		}
+		public void setParam4(String param4)
+		{
+			param4S = param4;
+		}
+		public void setParam5(String param5)
+		{
+			param5S = param5;
+		}
+		public void setRetry (String retry)
+		{
+			retryS = retry;
+		}
+		public void setVersion (String version)
+		{
+			versionS = version;
+		}
+
+		public String getCertId()
+		{
+			return (certIdS == null ? "" : certIdS);
+		}
+		public String getParam1()
+		{
+			return (param1S == null ? "" : param1S);
+		}
+		public String getParam2()
+		{
+			return (param2S == null ? "" : param2S);
+		}
+		public String getParam3()
+		{
+			return (param3S == null ? "" : param3S);
+		}
+		public String getParam4()
+		{
+			return (param4S == null ? "" : param4S);
+		}
+		public String getParam5()
+		{
+			return (param5S == null ? "" : param5S);
+		}
+		public String getRetry()
+		{
+			return (retryS == null ? "" : this.retryS);
+		}
+		public String getVersion ()
+		{
+			return (versionS == null ? "" : versionS);
+		}
+
+	} // End of DebitAck
+}
