@@ -102,6 +102,7 @@ namespace com.torrinex.enets2.transaction.util
 			String sPostData = sbRequest.ToString();
 			try 
 			{
+				if(protocol == HTTPS_PROTOCOL) ServicePointManager.CertificatePolicy = new TrustAllCertificatePolicy();
 				HttpWebRequest request = (HttpWebRequest)WebRequest.Create(sUrl);
 				WebProxy proxy = new WebProxy();
 				if(proxyAddress.Length > 0) 

@@ -8,12 +8,9 @@ namespace com.torrinex.enets2.transaction.util
     using System.Web;
 
     // SecureBlackbox components
-    using SBCustomCertStorage;
     using SBPGP;
     using SBPGPKeys;
-    using SBPGPUtils;
     using SBUtils;
-    using SBX509;
 
     /// <summary>
     /// Wraps the SecureBlackbox PGP calls: key pair generation, sign-and-encrypt of outgoing text,

@@ -12,6 +12,7 @@ using com.torrinex.enets2.transaction.umapi.data;
 
 namespace com.torrinex.enets2.transaction.umapi.data
 {
+	public partial class TxnMsg {
 	[XmlRoot("credit-ack")]
 	public class CreditAck
 	{
@@ -22,4 +23,5 @@ namespace com.torrinex.enets2.transaction.umapi.data
 		}
 
 	} // End of CreditAck
+	}
 }

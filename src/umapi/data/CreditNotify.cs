@@ -12,6 +12,7 @@ using com.torrinex.enets2.transaction.umapi.data;
 
 namespace com.torrinex.enets2.transaction.umapi.data
 {
+	public partial class TxnMsg {
 	[XmlRoot("credit-notify")]
 	public class CreditNotify
 	{
@@ -106,4 +107,5 @@ namespace com.torrinex.enets2.transaction.umapi.data
 		}
 
 	} // End of CreditNotify
+	}
 }

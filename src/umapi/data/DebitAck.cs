@@ -12,6 +12,7 @@ using com.torrinex.enets2.transaction.umapi.data;
 
 namespace com.torrinex.enets2.transaction.umapi.data
 {
+	public partial class TxnMsg {
 	[XmlRoot("debit-ack")]
 	public class DebitAck
 	{
@@ -117,4 +118,5 @@ namespace com.torrinex.enets2.transaction.umapi.data
 		}
 
 	} // End of DebitAck
+	}
 }

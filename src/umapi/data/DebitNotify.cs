@@ -4,6 +4,7 @@ using System.Xml.Serialization;
 
 namespace com.torrinex.enets2.transaction.umapi.data
 {
+    public partial class TxnMsg {
     /// <summary>
     /// Root element for the gateway's debit notification. XmlSerializer writes the public fields as
     /// child elements in declaration order, so moving a field changes the element order in the
@@ -235,5 +236,6 @@ namespace com.torrinex.enets2.transaction.umapi.data
         public String getTxnSrcAmt() { return (txnSrcAmtS == null) ? "" : txnSrcAmtS; }
         public String getTxnSrcCurrencyCode() { return (txnSrcCurrencyCodeS == null) ? "" : txnSrcCurrencyCodeS; }
         public String getVersion() { return (versionS == null) ? "" : versionS; }
+    }
     }
 }
