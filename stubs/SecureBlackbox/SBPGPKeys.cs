@@ -44,9 +44,9 @@ namespace SBPGPKeys
 			return countI == 0 ? -1 : countI;
 		}
 
-		public void AddExtension(TSBPGPSignatureExtension extension, bool critical, bool unhashed)
+		public void AddExtension(TSBPGPSignatureExtension extension, bool hashed, bool critical)
 		{
-			extensionsL.Add(new KeyValuePair<TSBPGPSignatureExtension, bool[]>(extension, new bool[] { critical, unhashed }));
+			extensionsL.Add(new KeyValuePair<TSBPGPSignatureExtension, bool[]>(extension, new bool[] { hashed, critical }));
 		}
 
 		/// <summary>The hashed and the unhashed subpackets of this signature.</summary>
@@ -59,11 +59,11 @@ namespace SBPGPKeys
 			long creationL = (long)(CreationTime - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
 			foreach(KeyValuePair<TSBPGPSignatureExtension, bool[]> e in extensionsL)
 			{
-				PgpSignatureSubpacketGenerator generator = generators[e.Value[1] ? 1 : 0];
+				PgpSignatureSubpacketGenerator generator = generators[e.Value[0] ? 0 : 1];
 				if(e.Key == TSBPGPSignatureExtension.seExpirationTime)
-					generator.SetSignatureExpirationTime(e.Value[0], ExpirationTime - creationL);
+					generator.SetSignatureExpirationTime(e.Value[1], ExpirationTime - creationL);
 				else
-					generator.AddSignerUserId(e.Value[0], SignerUserID);
+					generator.AddSignerUserId(e.Value[1], SignerUserID);
 			}
 			return new PgpSignatureSubpacketVector[] { generators[0].Generate(), generators[1].Generate() };
 		}
@@ -72,6 +72,8 @@ namespace SBPGPKeys
 	public class TElPGPSecretKey
 	{
 		internal PgpSecretKeyRing keyRingR = null;
+		/// <summary>The public part, kept by Generate for Save.</summary>
+		internal PgpPublicKeyRing publicKeyRingR = null;
 
 		public string Passphrase = null;
 		public TSBPGPBeforeSignEvent OnBeforeSign = null;
@@ -117,6 +119,7 @@ namespace SBPGPKeys
 			PgpSignatureSubpacketVector[] subkeyPackets = raiseBeforeSign(elGamalPair.PublicKey, now, keyValiditySecondsL);
 			generator.AddSubKey(elGamalPair, subkeyPackets[0], subkeyPackets[1]);
 			keyRingR = generator.GenerateSecretKeyRing();
+			publicKeyRingR = generator.GeneratePublicKeyRing();
 			Passphrase = passphraseS;
 		}
 
@@ -174,13 +177,12 @@ namespace SBPGPKeys
 			publicKeysL.Add(key);
 		}
 
-		/// <summary>Writes the public key rings (the secret keys' public parts too) and the secret key rings.</summary>
+		/// <summary>Writes the public key rings (the generated secret keys' public parts too) and the secret key rings.</summary>
 		public void Save(string publicFilenameS, string secretFilenameS, bool armored)
 		{
 			MemoryStream publicMS = new MemoryStream();
-			foreach(TElPGPSecretKey key in secretKeysL)
-				foreach(PgpSecretKey secretKey in key.keyRingR.GetSecretKeys())
-					secretKey.PublicKey.Encode(publicMS);
+			foreach(TElPGPSecretKey key in secretKeysL.Where(k => k.publicKeyRingR != null))
+				key.publicKeyRingR.Encode(publicMS);
 			foreach(TElPGPPublicKey key in publicKeysL)
 				key.keyRingR.Encode(publicMS);
 			MemoryStream secretMS = new MemoryStream();
