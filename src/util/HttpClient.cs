@@ -132,6 +132,7 @@ namespace com.torrinex.enets2.transaction.util
 				System.IO.Stream responseStream = response.GetResponseStream();
 				StreamReader reader = new StreamReader(responseStream, Encoding.UTF8);
 				back = reader.ReadToEnd();
+				response.Close();
 				if(gLogL.IsDebugEnabled)
 				{
 					gLogL.Debug("Response: " + back);
