@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using com.torrinex.enets2.transaction.umapi;
@@ -33,10 +34,7 @@ namespace MerchantLibrary.Tests
 			}
 			string urlS = "http://127.0.0.1:" + port + "/";
 			string[] settings = { "payURL", urlS + "pay", "queryURL", urlS + "query" };
-			string[] all = new string[settings.Length + changes.Length];
-			settings.CopyTo(all, 0);
-			changes.CopyTo(all, settings.Length);
-			return TestConfig.Merchant(Merchant.MERCHANT_TYPE_CREDIT, all);
+			return TestConfig.Merchant(Merchant.MERCHANT_TYPE_CREDIT, settings.Concat(changes).ToArray());
 		}
 
 		public void Dispose()

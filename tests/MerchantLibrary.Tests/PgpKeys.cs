@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using com.torrinex.enets2.transaction.util;
 
 namespace MerchantLibrary.Tests
@@ -28,10 +29,7 @@ namespace MerchantLibrary.Tests
 		public static string[] MerchantSettings(params string[] changes)
 		{
 			string[] settings = { "usePGP", "true", "merchPrivKey", Merchant.SecretFile, "merchKeyPass", Merchant.Passphrase, "netsPubKey", Gateway.PublicFile };
-			string[] all = new string[settings.Length + changes.Length];
-			settings.CopyTo(all, 0);
-			changes.CopyTo(all, settings.Length);
-			return all;
+			return settings.Concat(changes).ToArray();
 		}
 	}
 }
