@@ -53,8 +53,7 @@ namespace SBPGP
 			PgpEncryptedDataGenerator encryptedGenerator = new PgpEncryptedDataGenerator(SymmetricKeyAlgorithmTag.Aes128, true, new SecureRandom());
 			encryptedGenerator.AddMethod(encryptionKey);
 			Stream encryptedS = encryptedGenerator.Open(outputS, new byte[1 << 16]);
-			PgpCompressedDataGenerator compressedGenerator = Compress ? new PgpCompressedDataGenerator(CompressionAlgorithmTag.Zip) : null;
-			Stream signedS = Compress ? compressedGenerator.Open(encryptedS) : encryptedS;
+			Stream signedS = Compress ? new PgpCompressedDataGenerator(CompressionAlgorithmTag.Zip).Open(encryptedS) : encryptedS;
 
 			PgpSignatureGenerator signatureGenerator = new PgpSignatureGenerator(secretKey.PublicKey.Algorithm, HashAlgorithmTag.Sha1);
 			signatureGenerator.InitSign(PgpSignature.BinaryDocument, privateKey);
