@@ -36,9 +36,9 @@ namespace com.torrinex.enets2.transaction.umapi
                 // find the table already built and do not reload the file.
                 if (configHT == null)
                 {
-                    // The table is assigned before loading and validation finish. If they throw,
-                    // later calls see a non-null table and skip init.
-                    configHT = new System.Collections.Hashtable();
+                    // The table is built here and assigned to the field only when loading and
+                    // validation finish. If they throw, the next call runs init again.
+                    System.Collections.Hashtable configHT = new System.Collections.Hashtable();
 
                     // Create an XML document object and load the NETSConfig.xml
                     System.Xml.XmlDocument configXml = new System.Xml.XmlDocument();
@@ -116,9 +116,8 @@ namespace com.torrinex.enets2.transaction.umapi
                     if ((!(useProxyS.ToLower().Equals("true"))) && (!(useProxyS.ToLower().Equals("false"))))
                         throw new System.Exception("<useProxy> must be either true or false.");
 
-                    // Proxy host and port are required only when useProxy is exactly lowercase
-                    // "true".
-                    if (useProxyS.Equals("true"))
+                    // Proxy host and port are required only when useProxy is "true", in any case.
+                    if (useProxyS.ToLower().Equals("true"))
                     {
                         String proxyHostS = (string)configHT[@"proxyHost"];
                         if (((proxyHostS == null)) || (proxyHostS.Trim().Equals(@"")))
@@ -148,7 +147,7 @@ namespace com.torrinex.enets2.transaction.umapi
                         // validated above.
                         configHT[@"merchKeyPass"] = com.torrinex.enets2.transaction.util.Encryptor.decryptMessage(keyFilenameS, merchKeyPassS);
 
-                        if (useProxyS.Equals("true")) {
+                        if (useProxyS.ToLower().Equals("true")) {
                             String proxyPasswordS = (string)configHT[@"proxyPassword"];
                             // A missing or blank proxy password is left as it is rather than
                             // decrypted.
@@ -157,6 +156,8 @@ namespace com.torrinex.enets2.transaction.umapi
                             }
                         }                        
                     }
+
+                    NETSConfig.configHT = configHT;
                 }
             }
         }

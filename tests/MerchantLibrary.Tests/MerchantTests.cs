@@ -44,7 +44,7 @@ namespace MerchantLibrary.Tests
 		[InlineData("queryURL", "127.0.0.1", "<queryURL> must start with 'http' or 'https'")]
 		[InlineData("useProxy", null, "<useProxy> cannot be empty or null")]
 		[InlineData("useProxy", "no", "<useProxy> must be either true or false.")]
-		[InlineData("useProxy", "true", "<proxyHost> cannot be empty or null")]
+		[InlineData("useProxy", "TRUE", "<proxyHost> cannot be empty or null")]
 		[InlineData("proxyHost", "127.0.0.1", "<proxyPort> cannot be empty or null")]
 		[InlineData("encryption", "true", "<configPath> cannot be empty or null")]
 		public void initRefusesEachMissingOrWrongRequiredElement(string keyS, string valueS, string messageS)
@@ -55,6 +55,7 @@ namespace MerchantLibrary.Tests
 				settings["useProxy"] = "true";
 			Merchant.NETSConfigDirectoryS = TestConfig.Write(settings) + "\\";
 			Assert.Equal(messageS, Assert.Throws<Exception>(() => NETSConfig.init()).Message);
+			Assert.Equal(messageS, Assert.Throws<Exception>(() => NETSConfig.get("usePGP")).Message);
 		}
 
 		[Fact]
