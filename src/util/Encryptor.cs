@@ -111,7 +111,7 @@ namespace com.torrinex.enets2.transaction.util
 			if(gLogL.IsDebugEnabled)
 			{
 				gLogL.Debug("encryptMessage: entry");
-				gLogL.Debug("encryptMessage: normal text: " + normalTextS);
+				gLogL.Debug("encryptMessage: normal text length: " + (normalTextS == null ? 0 : normalTextS.Length));
 			}
 			try 
 			{

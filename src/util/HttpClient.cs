@@ -52,9 +52,11 @@ namespace com.torrinex.enets2.transaction.util
 		/// <param name="port">the port</param>
 		public static void setProxy(String host, String port) 
 		{ 
+			String addressS = proxyAddress;
 			if(host != "") 
-				if(!host.ToLower().StartsWith("http")) proxyAddress = "http://" + host; else proxyAddress = host;
-			if(port != "") proxyAddress = proxyAddress + ":" + port;
+				if(!host.ToLower().StartsWith("http")) addressS = "http://" + host; else addressS = host;
+			if(port != "") addressS = addressS + ":" + port;
+			proxyAddress = addressS;
 		}
 
 		/// <summary>
@@ -100,6 +102,7 @@ namespace com.torrinex.enets2.transaction.util
 				if(first) first = false;
 			}
 			String sPostData = sbRequest.ToString();
+			HttpWebResponse response = null;
 			try 
 			{
 				if(protocol == HTTPS_PROTOCOL) ServicePointManager.CertificatePolicy = new TrustAllCertificatePolicy();
@@ -121,18 +124,16 @@ namespace com.torrinex.enets2.transaction.util
 				request.Method = "POST";
 				request.ContentType = "application/x-www-form-urlencoded";
 				request.ContentLength = sPostData.Length;
-				System.IO.Stream requestStream = request.GetRequestStream();
-				requestStream.Write(Encoding.ASCII.GetBytes(sPostData),0,sPostData.Length);
-				requestStream.Close();
+				using(System.IO.Stream requestStream = request.GetRequestStream())
+					requestStream.Write(Encoding.ASCII.GetBytes(sPostData),0,sPostData.Length);
 				gLogL.Info("Request sent");
-				HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+				response = (HttpWebResponse)request.GetResponse();
 				if(response == null) throw new Exception("response get from web is null");
 				gLogL.Info("Response retrieved");
 				if(gLogL.IsDebugEnabled) gLogL.Debug("Response Status: " + response.StatusCode);
 				System.IO.Stream responseStream = response.GetResponseStream();
 				StreamReader reader = new StreamReader(responseStream, Encoding.UTF8);
 				back = reader.ReadToEnd();
-				response.Close();
 				if(gLogL.IsDebugEnabled)
 				{
 					gLogL.Debug("Response: " + back);
@@ -142,7 +143,12 @@ namespace com.torrinex.enets2.transaction.util
 			}
 			catch (Exception ex) 
 			{
+				if(ex is WebException && ((WebException)ex).Response != null) ((WebException)ex).Response.Close();
 				throw new Exception("Unable to post to " + sUrl, ex);
+			}
+			finally
+			{
+				if(response != null) response.Close();
 			}
 		}
 

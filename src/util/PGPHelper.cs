@@ -24,7 +24,7 @@ namespace com.torrinex.enets2.transaction.util
         private static System.String _PGP_LICENSE_KEY = @"SBB_LICENSE_KEY_PLACEHOLDER";
         /// <summary>
         /// Static state shared across calls. generateKey sets both values and beforeSignEvent reads
-        /// them, so concurrent key generation with different user IDs can interfere.
+        /// them, so generateKey runs one call at a time.
         /// </summary>
         private static int nSignatureValidity = System.Int32.MaxValue;
         private static System.String signatureSignerUserId = "";
@@ -38,6 +38,7 @@ namespace com.torrinex.enets2.transaction.util
         /// <param name="expirationDT">The date on which the key will expire.</param>
         /// <param name="publicFilenameS">Public key filename.</param>
         /// <param name="privateFilenameS">Private key filename.</param>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public static void generateKey(String userIdS, String keyPassphraseS, System.DateTime expirationDT, System.String publicFilenameS, System.String privateFilenameS)
         {
             if (gLogL.IsDebugEnabled)
@@ -73,10 +74,8 @@ namespace com.torrinex.enets2.transaction.util
                 // example, an expiration two days ahead gives 2880.
                 int days = (int)ts.TotalMinutes;
 
-                DateTime dt2 = new DateTime(1970, 1, 1, 0, 0, 0, 0);
-                ts = expirationDT.Subtract(dt2);
-                // Signature expiration is stored as seconds since 1970-01-01, cast to int. For
-                // example, 1970-01-02 gives 86400.
+                // Signature expiration is stored as seconds after the signature's creation. For
+                // example, an expiration one day ahead gives 86400.
                 nSignatureValidity = (int)ts.TotalSeconds;
 
                 if (gLogL.IsDebugEnabled)
@@ -94,9 +93,9 @@ namespace com.torrinex.enets2.transaction.util
                 // ID onto the signatures created during generation.
                 pgpSecretKey.OnBeforeSign = new TSBPGPBeforeSignEvent(beforeSignEvent);
 
-                // generate a new 1024-bit DSA key (algorithm 17) with a 1024-bit
+                // generate a new 2048-bit DSA key (algorithm 17) with a 2048-bit
                 // ElGamal encryption subkey (algorithm 16)
-                pgpSecretKey.Generate(keyPassphraseS, 1024, 17, 1024, 16, signatureSignerUserId, days);
+                pgpSecretKey.Generate(keyPassphraseS, 2048, 17, 2048, 16, signatureSignerUserId, days);
 
                 // The key is added to the keyring only after generation, so Save writes the
                 // completed key pair.
@@ -258,11 +257,18 @@ namespace com.torrinex.enets2.transaction.util
                 // define the handler for a newly created output stream
                 pgpReader.OnCreateOutputStream += new TSBPGPCreateOutputStreamEvent(sbbHelper.onCreateOutputStream);
 
+                // define the handler that is told how each signature verified
+                pgpReader.OnSignatures += new TSBPGPSignaturesEvent(sbbHelper.onSignatures);
+
                 //============== create byte[] to new memory stream ===============
                 System.IO.MemoryStream inMS = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(dataS));
 
                 // decrypt and verify the input stream                
                 pgpReader.DecryptAndVerify(inMS, 0);
+
+                // refuse input whose signature is missing or does not verify against the verify key
+                if (!sbbHelper.signaturesValidB)
+                    throw new System.Exception(@"decryptAndVerify: signature missing or invalid");
 
                 // This is the buffer filled through onCreateOutputStream. It is empty if the
                 // reader never requested an output stream.
@@ -290,11 +296,12 @@ namespace com.torrinex.enets2.transaction.util
 
         /// <summary>
         /// Gives the PGP reader one in-memory output stream that the caller can read after
-        /// decryption.
+        /// decryption, and keeps whether the reader found the input's signatures valid.
         /// </summary>
         private class SecureBlackBoxHelper
         {
             public System.IO.MemoryStream outputMS = null;            
+            public bool signaturesValidB = false;
 
             public SecureBlackBoxHelper()
             {
@@ -323,6 +330,15 @@ namespace com.torrinex.enets2.transaction.util
                 if (gLogL.IsDebugEnabled)
                     gLogL.Debug(@"onCreateOutputStream: exit");                
             }
+
+            // needed by pgpReader.OnSignatures: valid only when there are signatures and each verifies
+            public void onSignatures(object sender, TElPGPSignature[] signatures, TSBPGPSignatureValidity[] validities)
+            {
+                signaturesValidB = (validities.Length > 0);
+                foreach (TSBPGPSignatureValidity validity in validities)
+                    if (validity != TSBPGPSignatureValidity.svValid)
+                        signaturesValidB = false;
+            }
         }
 
         /// <summary>
@@ -334,9 +350,8 @@ namespace com.torrinex.enets2.transaction.util
             if (gLogL.IsDebugEnabled)
                 gLogL.Debug(@"beforeSignEvent: entry");                       
 
-            // A count below zero is treated as the subpacket being absent, so it is added only
-            // once.
-            if (sig.GetExtensionCount(TSBPGPSignatureExtension.seExpirationTime) < 0)
+            // A count of zero means the subpacket is absent, so it is added only once.
+            if (sig.GetExtensionCount(TSBPGPSignatureExtension.seExpirationTime) == 0)
             {
                 sig.AddExtension(TSBPGPSignatureExtension.seExpirationTime, true, false);
 
@@ -344,7 +359,7 @@ namespace com.torrinex.enets2.transaction.util
                     gLogL.Debug(@"beforeSignEvent: add expiration time subpacket");                            
             }
 
-            if (sig.GetExtensionCount(TSBPGPSignatureExtension.seSignerUserID) < 0)
+            if (sig.GetExtensionCount(TSBPGPSignatureExtension.seSignerUserID) == 0)
             {
                 sig.AddExtension(TSBPGPSignatureExtension.seSignerUserID, true, false);
 

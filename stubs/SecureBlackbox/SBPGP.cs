@@ -14,7 +14,12 @@ namespace SBPGP
 
 	public enum TSBPGPEncryptionType { etPublicKey }
 
+	public enum TSBPGPSignatureValidity { svValid, svCorrupted, svNoKey }
+
 	public delegate void TSBPGPCreateOutputStreamEvent(object sender, string filename, DateTime timeStamp, ref Stream stream, ref bool freeOnExit);
+
+	/// <summary>Raised with the signatures of a message and how each of them verified.</summary>
+	public delegate void TSBPGPSignaturesEvent(object sender, TElPGPSignature[] signatures, TSBPGPSignatureValidity[] validities);
 
 	public class TElPGPWriter
 	{
@@ -55,7 +60,7 @@ namespace SBPGP
 			Stream encryptedS = encryptedGenerator.Open(outputS, new byte[1 << 16]);
 			Stream signedS = Compress ? new PgpCompressedDataGenerator(CompressionAlgorithmTag.Zip).Open(encryptedS) : encryptedS;
 
-			PgpSignatureGenerator signatureGenerator = new PgpSignatureGenerator(secretKey.PublicKey.Algorithm, HashAlgorithmTag.Sha1);
+			PgpSignatureGenerator signatureGenerator = new PgpSignatureGenerator(secretKey.PublicKey.Algorithm, HashAlgorithmTag.Sha256);
 			signatureGenerator.InitSign(PgpSignature.BinaryDocument, privateKey);
 			signatureGenerator.GenerateOnePassVersion(false).Encode(signedS);
 			PgpLiteralDataGenerator literalGenerator = new PgpLiteralDataGenerator();
@@ -95,12 +100,14 @@ namespace SBPGP
 		public TElPGPKeyring VerifyingKeys = null;
 
 		public event TSBPGPCreateOutputStreamEvent OnCreateOutputStream;
+		public event TSBPGPSignaturesEvent OnSignatures;
 
 		/// <summary>
 		/// Decrypts count bytes of input (0: the whole stream) with the decrypting keys, checks the
-		/// signature against the verifying keys, and writes the literal data into the stream that the
-		/// OnCreateOutputStream handler hands back. A message that is unsigned, or whose signature
-		/// does not verify, throws.
+		/// signature against the verifying keys and tells the OnSignatures handler how it verified,
+		/// and writes the literal data into the stream that the OnCreateOutputStream handler hands
+		/// back. An unsigned message raises no OnSignatures; a signature that does not verify throws
+		/// nothing.
 		/// </summary>
 		public void DecryptAndVerify(Stream input, long count)
 		{
@@ -128,21 +135,25 @@ namespace SBPGP
 				message = factory.NextPgpObject();
 			}
 			PgpOnePassSignatureList onePassList = message as PgpOnePassSignatureList;
-			if(onePassList == null)
-				throw new PgpException("the message is not signed");
-			PgpOnePassSignature onePass = onePassList[0];
-			PgpPublicKey verifyingKey = VerifyingKeys.findPublicKey(onePass.KeyId);
-			if(verifyingKey == null)
-				throw new PgpException("the message is not signed by a verifying key");
-
-			PgpLiteralData literal = nextObject<PgpLiteralData>(factory);
+			PgpLiteralData literal = message as PgpLiteralData ?? nextObject<PgpLiteralData>(factory);
 			MemoryStream dataMS = new MemoryStream();
 			literal.GetInputStream().CopyTo(dataMS);
 			byte[] data = dataMS.ToArray();
-			onePass.InitVerify(verifyingKey);
-			onePass.Update(data);
-			if(!onePass.Verify(nextObject<PgpSignatureList>(factory)[0]))
-				throw new PgpException("the signature does not verify");
+			if(onePassList != null)
+			{
+				PgpOnePassSignature onePass = onePassList[0];
+				PgpSignature signature = nextObject<PgpSignatureList>(factory)[0];
+				PgpPublicKey verifyingKey = VerifyingKeys.findPublicKey(onePass.KeyId);
+				TSBPGPSignatureValidity validity = TSBPGPSignatureValidity.svNoKey;
+				if(verifyingKey != null)
+				{
+					onePass.InitVerify(verifyingKey);
+					onePass.Update(data);
+					validity = onePass.Verify(signature) ? TSBPGPSignatureValidity.svValid : TSBPGPSignatureValidity.svCorrupted;
+				}
+				if(OnSignatures != null)
+					OnSignatures(this, new TElPGPSignature[] { new TElPGPSignature(signature.CreationTime) }, new TSBPGPSignatureValidity[] { validity });
+			}
 			if(encrypted.IsIntegrityProtected() && !encrypted.Verify())
 				throw new PgpException("the message fails its integrity check");
 

@@ -11,6 +11,7 @@ namespace SBPGPKeys
 	using Org.BouncyCastle.Bcpg.OpenPgp;
 	using Org.BouncyCastle.Crypto;
 	using Org.BouncyCastle.Crypto.Agreement;
+	using Org.BouncyCastle.Crypto.Digests;
 	using Org.BouncyCastle.Crypto.Generators;
 	using Org.BouncyCastle.Crypto.Parameters;
 	using Org.BouncyCastle.Security;
@@ -28,7 +29,7 @@ namespace SBPGPKeys
 		internal List<KeyValuePair<TSBPGPSignatureExtension, bool[]>> extensionsL = new List<KeyValuePair<TSBPGPSignatureExtension, bool[]>>();
 
 		public DateTime CreationTime;
-		/// <summary>Seconds since 1970-01-01 at which the signature expires.</summary>
+		/// <summary>Seconds after CreationTime at which the signature expires.</summary>
 		public int ExpirationTime = 0;
 		public string SignerUserID = "";
 
@@ -37,11 +38,10 @@ namespace SBPGPKeys
 			CreationTime = creationTime;
 		}
 
-		/// <summary>Below zero when the extension has not been added.</summary>
+		/// <summary>How many times the extension has been added: 0 when it has not.</summary>
 		public int GetExtensionCount(TSBPGPSignatureExtension extension)
 		{
-			int countI = extensionsL.Count(e => e.Key == extension);
-			return countI == 0 ? -1 : countI;
+			return extensionsL.Count(e => e.Key == extension);
 		}
 
 		public void AddExtension(TSBPGPSignatureExtension extension, bool hashed, bool critical)
@@ -56,12 +56,11 @@ namespace SBPGPKeys
 			generators[0].SetSignatureCreationTime(false, CreationTime);
 			if(keyValiditySecondsL > 0)
 				generators[0].SetKeyExpirationTime(false, keyValiditySecondsL);
-			long creationL = (long)(CreationTime - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
 			foreach(KeyValuePair<TSBPGPSignatureExtension, bool[]> e in extensionsL)
 			{
 				PgpSignatureSubpacketGenerator generator = generators[e.Value[0] ? 0 : 1];
 				if(e.Key == TSBPGPSignatureExtension.seExpirationTime)
-					generator.SetSignatureExpirationTime(e.Value[1], ExpirationTime - creationL);
+					generator.SetSignatureExpirationTime(e.Value[1], ExpirationTime);
 				else
 					generator.AddSignerUserId(e.Value[1], SignerUserID);
 			}
@@ -90,7 +89,7 @@ namespace SBPGPKeys
 		}
 
 		/// <summary>
-		/// Makes a DSA (17) signing key of bits with an ElGamal (16) encryption subkey for the user id,
+		/// Makes a DSA (17) signing key of bits with a 2048-bit ElGamal (16) encryption subkey for the user id,
 		/// protected by the passphrase; validity is in minutes and becomes the key's expiry.
 		/// </summary>
 		public void Generate(string passphraseS, int bits, int algorithm, int subkeyBits, int subkeyAlgorithm, string userIdS, int validity)
@@ -99,15 +98,16 @@ namespace SBPGPKeys
 			DateTime now = DateTime.UtcNow;
 			now = now.AddTicks(-(now.Ticks % TimeSpan.TicksPerSecond));
 
-			DsaParametersGenerator dsaParametersGenerator = new DsaParametersGenerator();
-			dsaParametersGenerator.Init(bits, 80, random);
+			// DSA parameters of bits with a 256-bit subgroup, as FIPS 186-3 makes them for keys over 1024 bits.
+			DsaParametersGenerator dsaParametersGenerator = new DsaParametersGenerator(new Sha256Digest());
+			dsaParametersGenerator.Init(new DsaParameterGenerationParameters(bits, 256, 80, random));
 			IAsymmetricCipherKeyPairGenerator dsaGenerator = new DsaKeyPairGenerator();
 			dsaGenerator.Init(new DsaKeyGenerationParameters(random, dsaParametersGenerator.GenerateParameters()));
 			PgpKeyPair dsaPair = new PgpKeyPair(PublicKeyAlgorithmTag.Dsa, dsaGenerator.GenerateKeyPair(), now);
 
-			// The published 1024-bit MODP group of RFC 2409 (second Oakley group, generator 2) serves
-			// as the ElGamal parameters of the 1024-bit subkey, since generating them takes up to minutes.
-			DHParameters group = DHStandardGroups.rfc2409_1024;
+			// The published 2048-bit MODP group of RFC 3526 (group 14, generator 2) serves as the
+			// ElGamal parameters of the 2048-bit subkey, since generating them takes up to minutes.
+			DHParameters group = DHStandardGroups.rfc3526_2048;
 			IAsymmetricCipherKeyPairGenerator elGamalGenerator = new ElGamalKeyPairGenerator();
 			elGamalGenerator.Init(new ElGamalKeyGenerationParameters(random, new ElGamalParameters(group.P, group.G)));
 			PgpKeyPair elGamalPair = new PgpKeyPair(PublicKeyAlgorithmTag.ElGamalEncrypt, elGamalGenerator.GenerateKeyPair(), now);
@@ -115,9 +115,9 @@ namespace SBPGPKeys
 			long keyValiditySecondsL = (long)validity * 60;
 			PgpSignatureSubpacketVector[] userIdPackets = raiseBeforeSign(userIdS, now, keyValiditySecondsL);
 			PgpKeyRingGenerator generator = new PgpKeyRingGenerator(PgpSignature.PositiveCertification, dsaPair, userIdS,
-				SymmetricKeyAlgorithmTag.Aes128, passphraseS.ToCharArray(), true, userIdPackets[0], userIdPackets[1], random);
+				SymmetricKeyAlgorithmTag.Aes128, HashAlgorithmTag.Sha256, passphraseS.ToCharArray(), true, userIdPackets[0], userIdPackets[1], random);
 			PgpSignatureSubpacketVector[] subkeyPackets = raiseBeforeSign(elGamalPair.PublicKey, now, keyValiditySecondsL);
-			generator.AddSubKey(elGamalPair, subkeyPackets[0], subkeyPackets[1]);
+			generator.AddSubKey(elGamalPair, subkeyPackets[0], subkeyPackets[1], HashAlgorithmTag.Sha256);
 			keyRingR = generator.GenerateSecretKeyRing();
 			publicKeyRingR = generator.GeneratePublicKeyRing();
 			Passphrase = passphraseS;

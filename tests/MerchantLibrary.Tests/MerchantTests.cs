@@ -4,6 +4,9 @@ using System.IO;
 using com.torrinex.enets2.transaction.umapi;
 using com.torrinex.enets2.transaction.umapi.data;
 using com.torrinex.enets2.transaction.util;
+using log4net;
+using log4net.Core;
+using log4net.Repository.Hierarchy;
 using Xunit;
 
 namespace MerchantLibrary.Tests
@@ -132,11 +135,16 @@ namespace MerchantLibrary.Tests
 		[Fact]
 		public void initDecryptsTheKeyPassphraseAndProxyPasswordWithTheKeyFile()
 		{
+			TestConfig.Merchant(Merchant.MERCHANT_TYPE_CREDIT);
 			string keyDir = Path.Combine(TestConfig.RootDir, Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(keyDir);
 			string keyFileS = Path.Combine(keyDir, "umapikey.dat");
 			Encryptor.generateKey(keyFileS);
+			Hierarchy logH = (Hierarchy)LogManager.GetRepository();
+			logH.Root.Level = Level.Debug;
 			string encryptedS = Encryptor.encryptMessage(keyFileS, "secret passphrase");
+			logH.Root.Level = Level.Info;
+			Assert.DoesNotContain("secret passphrase", readLog());
 			Assert.Matches("^[0-9A-F]+$", encryptedS);
 			Assert.Equal("secret passphrase", Encryptor.decryptMessage(keyFileS, encryptedS));
 
@@ -150,12 +158,16 @@ namespace MerchantLibrary.Tests
 		public void loggerWritesTheLibraryLogToLogFileAtLogLevel()
 		{
 			TestConfig.Merchant(Merchant.MERCHANT_TYPE_CREDIT).formPayReq(CreditRequest("REF-LOG", "1.00"));
-			string logS;
-			using(StreamReader r = new StreamReader(new FileStream(TestConfig.LogFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
-				logS = r.ReadToEnd();
+			string logS = readLog();
 			Assert.Contains("INFO", logS);
 			Assert.Contains("not using openPGP", logS);
 			Assert.DoesNotContain("formPayReq: Entry", logS);
+		}
+
+		private static string readLog()
+		{
+			using(StreamReader r = new StreamReader(new FileStream(TestConfig.LogFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+				return r.ReadToEnd();
 		}
 
 		[Theory]

@@ -4,7 +4,9 @@ using System.Linq;
 using com.torrinex.enets2.transaction.umapi;
 using com.torrinex.enets2.transaction.umapi.data;
 using com.torrinex.enets2.transaction.util;
+using Org.BouncyCastle.Bcpg;
 using Org.BouncyCastle.Bcpg.OpenPgp;
+using Org.BouncyCastle.Security;
 using Xunit;
 
 namespace MerchantLibrary.Tests
@@ -28,6 +30,7 @@ namespace MerchantLibrary.Tests
 			using(Stream s = File.OpenRead(keys.PublicFile))
 				key = new PgpPublicKeyRingBundle(PgpUtilities.GetDecoderStream(s)).GetKeyRings().First().GetPublicKey();
 			Assert.InRange(key.GetValidSeconds(), 29 * 86400L, 30 * 86400L);
+			Assert.Equal(2048, key.BitStrength);
 			PgpSignature sig = key.GetSignatures().First();
 			Assert.Equal("merchant <merchant@example.com>", sig.GetHashedSubPackets().GetSignerUserId());
 			Assert.True(sig.GetHashedSubPackets().GetSignatureExpirationTime() > 29 * 86400L);
@@ -58,6 +61,7 @@ namespace MerchantLibrary.Tests
 
 			Assert.Null(merchant.unpackResponse(sealedFor(RES_XML, PgpKeys.Other)));
 			Assert.Null(merchant.unpackNotification(sealedFor("<txn-notify />", PgpKeys.Other)));
+			Assert.Null(merchant.unpackResponse(unsignedFor(RES_XML)));
 		}
 
 		[Fact]
@@ -91,6 +95,23 @@ namespace MerchantLibrary.Tests
 		private static string sealedFor(string xmlS, PgpKeys signer)
 		{
 			return TestConfig.Base64(PGPHelper.signAndEncrypt(xmlS, signer.SecretFile, signer.Passphrase, PgpKeys.Merchant.PublicFile));
+		}
+
+		/// <summary>Base64 of text encrypted for the merchant and signed by nobody.</summary>
+		private static string unsignedFor(string xmlS)
+		{
+			PgpPublicKey key;
+			using(Stream s = File.OpenRead(PgpKeys.Merchant.PublicFile))
+				key = new PgpPublicKeyRingBundle(PgpUtilities.GetDecoderStream(s)).GetKeyRings().First().GetPublicKeys().First(k => !k.IsMasterKey);
+			byte[] data = System.Text.Encoding.UTF8.GetBytes(xmlS);
+			PgpEncryptedDataGenerator generator = new PgpEncryptedDataGenerator(SymmetricKeyAlgorithmTag.Aes128, true, new SecureRandom());
+			generator.AddMethod(key);
+			MemoryStream ms = new MemoryStream();
+			using(ArmoredOutputStream armoredS = new ArmoredOutputStream(ms))
+			using(Stream encryptedS = generator.Open(armoredS, new byte[1 << 16]))
+			using(Stream literalS = new PgpLiteralDataGenerator().Open(encryptedS, PgpLiteralData.Binary, "", data.Length, DateTime.UtcNow))
+				literalS.Write(data, 0, data.Length);
+			return Convert.ToBase64String(ms.ToArray());
 		}
 	}
 }
