@@ -104,6 +104,7 @@ namespace com.torrinex.enets2.transaction.umapi
 			{
 				if(resultS == null) gLogL.Warn("Empty result");
 				gLogL.Warn(e.Message);
+				throw;
 			}
 
 			if(usePGPS.Equals("true"))
@@ -120,6 +121,7 @@ namespace com.torrinex.enets2.transaction.umapi
 				{
 					if(resultS == null) gLogL.Warn("Empty result");
 					gLogL.Warn(e.Message);
+					throw;
 				}
 
 			}
@@ -168,6 +170,7 @@ namespace com.torrinex.enets2.transaction.umapi
 			{
 				if(resultS == null) gLogL.Warn("Empty result");
 				gLogL.Warn(e.Message);
+				throw;
 			}
 
 			if(usePGPS.Equals("true"))
@@ -184,6 +187,7 @@ namespace com.torrinex.enets2.transaction.umapi
 				{
 					if(resultS == null) gLogL.Warn("Empty result");
 					gLogL.Warn(e.Message);
+					throw;
 				}
 			}
 			else

@@ -128,8 +128,9 @@ namespace com.torrinex.enets2.transaction.umapi
                             throw new System.Exception("<proxyPort> cannot be empty or null");
                     }
 
+                    // A missing <encryption> element is read as false.
                     String encryptionS = (string)configHT[@"encryption"];                        
-                    if (encryptionS.Equals("true")) {
+                    if ((encryptionS != null) && encryptionS.Equals("true")) {
                         String configPathS = (string)configHT[@"configPath"];
                         if ((configPathS == null) || (configPathS.Trim().Equals(""))) {
                             throw new System.Exception("<configPath> cannot be empty or null");

@@ -33,6 +33,8 @@ namespace MerchantLibrary.Tests
 			Assert.IsType<CreditMerchant>(TestConfig.Merchant(Merchant.MERCHANT_TYPE_CREDIT, "payURL", "http://127.0.0.1:1/credit"));
 			Assert.Equal("http://127.0.0.1:1/credit", NETSConfig.get("payURL"));
 			Assert.IsType<DebitMerchant>(TestConfig.Merchant(Merchant.MERCHANT_TYPE_DEBIT));
+			TestConfig.Merchant(Merchant.MERCHANT_TYPE_DEBIT, "encryption", null);
+			Assert.Equal("merchant-pass", NETSConfig.get("merchKeyPass"));
 		}
 
 		[Theory]
@@ -65,12 +67,15 @@ namespace MerchantLibrary.Tests
 		public void formPayReqGivesBase64OfTheRequestXml()
 		{
 			Merchant merchant = TestConfig.Merchant(Merchant.MERCHANT_TYPE_CREDIT);
-			string xmlS = TestConfig.FromBase64(merchant.formPayReq(CreditRequest("REF-1", "12.50")));
+			TxnReq req = CreditRequest("REF-1", "12.50");
+			req.getCreditTxnReq().setEzProtect(new EzProtect());
+			string xmlS = TestConfig.FromBase64(merchant.formPayReq(req));
 			Assert.Contains("<txn-req", xmlS);
 			Assert.Contains("<pan>4111111111111111</pan>", xmlS);
 			TxnReq back = (TxnReq)XMLUtil.deserialize(xmlS, typeof(TxnReq));
 			Assert.Equal("REF-1", back.getMerchantTxnRef());
 			Assert.Equal("123", back.getCreditTxnReq().getCvv());
+			Assert.Empty(back.getCreditTxnReq().getEzProtect().getProductDetails());
 
 			TxnReq debitReq = new TxnReq();
 			debitReq.setDebitTxnReq(new DebitTxnReq());

@@ -81,8 +81,8 @@ namespace MerchantLibrary.Tests
 			SBUtils.__Global.AcceptLicenseForTests = false;
 			try
 			{
-				string messageS = TestConfig.FromBase64(merchant.formPayReq(MerchantTests.CreditRequest("REF-LIC", "1.00")));
-				Assert.DoesNotContain("PGP MESSAGE", messageS);
+				Assert.Throws<Exception>(() => merchant.formPayReq(MerchantTests.CreditRequest("REF-LIC", "1.00")));
+				Assert.Throws<Exception>(() => merchant.formAck(new TxnAck()));
 				Assert.Throws<Exception>(() => PGPHelper.signAndEncrypt("x", PgpKeys.Merchant.SecretFile, PgpKeys.Merchant.Passphrase, PgpKeys.Gateway.PublicFile));
 			}
 			finally

@@ -260,6 +260,7 @@ namespace com.torrinex.enets2.transaction.umapi.data
 		#region accessors
 		public ArrayList getProductDetails()
 		{
+			if(productDetailsA == null) return new ArrayList();
 			ArrayList back = ArrayList.Adapter(productDetailsA);
 			return back;
 		}

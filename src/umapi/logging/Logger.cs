@@ -58,9 +58,9 @@ namespace com.torrinex.enets2.transaction.umapi.logging
 					if(filenameS == null || filenameS.Equals("")) filenameS = DEFAULT_FILENAME;
 					String levelS = NETSConfig.get("logLevel");
 					if(levelS == null || levelS.Equals("")) levelS = DEFAULT_LEVEL;
-					log4netConfigS = log4netConfigS.Replace("__FILENAME__", filenameS);
-					log4netConfigS = log4netConfigS.Replace("__LEVEL__", levelS);
-					MemoryStream ms = new MemoryStream(Encoding.UTF8.GetBytes(log4netConfigS));
+					String configS = log4netConfigS.Replace("__FILENAME__", filenameS);
+					configS = configS.Replace("__LEVEL__", levelS);
+					MemoryStream ms = new MemoryStream(Encoding.UTF8.GetBytes(configS));
 					XmlConfigurator.Configure(ms);
 					ms.Close();
 				} 
