@@ -21,8 +21,8 @@ namespace com.torrinex.enets2.transaction.util
 		/// <summary>Constant for hex to bin conversion</summary>
 		private static char[] _HEXCA = new char[] { '0', '1', '2', '3', '4', '5', '6', '7', '8', '9', 'A', 'B', 'C', 'D', 'E', 'F' };
 		/// <summary>Constant for hex to bin conversion</summary>
-		private static byte[] _HEXBA = new byte[] { (byte)0, (byte)1, (byte)2, (byte)3, (byte)4, (byte)5, (byte)6, (byte)7,
-										   (byte)8, (byte)9, (byte)10,(byte)11, (byte)12, (byte)13, (byte)14, (byte)15 };
+		private static byte[] _HEXBA = new byte[] { 0, 1, 2, 3, 4, 5, 6, 7,
+										   8, 9, 10, 11, 12, 13, 14, 15 };
 		/// <summary>Constant for hex to bin conversion</summary>
 		private static byte _HEXCONSTANT = 16;
 
@@ -43,9 +43,9 @@ namespace com.torrinex.enets2.transaction.util
 			{
 				TripleDES provider = TripleDES.Create();
 				provider.GenerateKey();
-				BinaryWriter out_Renamed = new BinaryWriter(new FileStream(keyFilenameS, FileMode.OpenOrCreate, FileAccess.Write));
-				out_Renamed.Write(provider.Key);
-				out_Renamed.Close();
+				BinaryWriter keyWriter = new BinaryWriter(new FileStream(keyFilenameS, FileMode.OpenOrCreate, FileAccess.Write));
+				keyWriter.Write(provider.Key);
+				keyWriter.Close();
 				if(gLogL.IsDebugEnabled) gLogL.Debug("generateKey: key length: " + provider.Key.Length);
 			}
 			catch (Exception e) 
@@ -157,14 +157,14 @@ namespace com.torrinex.enets2.transaction.util
 		private static byte[] loadKey(String keyFilenameS)
 		{
 			ArrayList alist = new ArrayList();
-			BinaryReader out_Renamed = new BinaryReader(new FileStream(keyFilenameS, FileMode.Open, FileAccess.Read));
+			BinaryReader keyReader = new BinaryReader(new FileStream(keyFilenameS, FileMode.Open, FileAccess.Read));
 			try
 			{
-				while (true) alist.Add(out_Renamed.ReadByte());
+				while (true) alist.Add(keyReader.ReadByte());
 			}
 			catch(System.IO.EndOfStreamException) 
 			{
-				out_Renamed.Close();
+				keyReader.Close();
 				byte[] back = new byte[alist.Count];
 				for(int i = 0; i < back.Length; i++) back[i] = (byte)alist[i];
 				alist.Clear();
