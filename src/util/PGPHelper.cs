@@ -66,13 +66,11 @@ namespace com.torrinex.enets2.transaction.util
 
                 DateTime now = System.DateTime.Now;
 
-                TimeSpan ts = new TimeSpan();
-
                 // Calculate the minutes remaining before key expiration
-                ts = expirationDT.Subtract(now);
-                // Key validity is passed to Generate in minutes, despite the variable name. For
-                // example, an expiration two days ahead gives 2880.
-                int days = (int)ts.TotalMinutes;
+                TimeSpan ts = expirationDT.Subtract(now);
+                // Key validity is passed to Generate in minutes. For example, an expiration two
+                // days ahead gives 2880.
+                int nKeyValidity = (int)ts.TotalMinutes;
 
                 // Signature expiration is stored as seconds after the signature's creation. For
                 // example, an expiration one day ahead gives 86400.
@@ -80,7 +78,7 @@ namespace com.torrinex.enets2.transaction.util
 
                 if (gLogL.IsDebugEnabled)
                 {
-                    gLogL.Debug(@"generateKey: key validity (min): " + days.ToString() + @",signature validity (sec): " + nSignatureValidity);                                    
+                    gLogL.Debug(@"generateKey: key validity (min): " + nKeyValidity.ToString() + @",signature validity (sec): " + nSignatureValidity);                                    
                 }
 
                 TElPGPKeyring pgpKeyring = new TElPGPKeyring();
@@ -95,7 +93,7 @@ namespace com.torrinex.enets2.transaction.util
 
                 // generate a new 2048-bit DSA key (algorithm 17) with a 2048-bit
                 // ElGamal encryption subkey (algorithm 16)
-                pgpSecretKey.Generate(keyPassphraseS, 2048, 17, 2048, 16, signatureSignerUserId, days);
+                pgpSecretKey.Generate(keyPassphraseS, 2048, 17, 2048, 16, signatureSignerUserId, nKeyValidity);
 
                 // The key is added to the keyring only after generation, so Save writes the
                 // completed key pair.
@@ -192,7 +190,7 @@ namespace com.torrinex.enets2.transaction.util
                     gLogL.Debug(@"signAndEncrypt: exit");                    
                 }
 
-                // return base64 String format
+                // return the armored text
                 return System.Text.Encoding.UTF8.GetString(outputByteArr);
             }
             catch (System.Exception ex)
