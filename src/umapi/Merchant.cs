@@ -227,9 +227,9 @@ namespace com.torrinex.enets2.transaction.umapi
 			try
 			{
 				if(queryUrlS.StartsWith("https")) resultS = HttpClient.sendAndReceive
-					(com.torrinex.enets2.transaction.util.HttpClient.HTTPS_PROTOCOL, queryUrlS, ht);
+					(HttpClient.HTTPS_PROTOCOL, queryUrlS, ht);
 				else resultS = HttpClient.sendAndReceive
-					(com.torrinex.enets2.transaction.util.HttpClient.HTTP_PROTOCOL, queryUrlS, ht);
+					(HttpClient.HTTP_PROTOCOL, queryUrlS, ht);
 			}
 			catch(Exception e)
 			{
@@ -265,9 +265,9 @@ namespace com.torrinex.enets2.transaction.umapi
             try
 			{
 				if(queryUrlS.StartsWith("https")) resultS = HttpClient.sendAndReceive
-					(com.torrinex.enets2.transaction.util.HttpClient.HTTPS_PROTOCOL, queryUrlS, ht);
+					(HttpClient.HTTPS_PROTOCOL, queryUrlS, ht);
 				else resultS = HttpClient.sendAndReceive
-					(com.torrinex.enets2.transaction.util.HttpClient.HTTP_PROTOCOL, queryUrlS, ht);
+					(HttpClient.HTTP_PROTOCOL, queryUrlS, ht);
 			}
 			catch(Exception e)
 			{

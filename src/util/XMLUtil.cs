@@ -70,7 +70,7 @@ namespace com.torrinex.enets2.transaction.util
 				// Throws if xmlstring is null; a string that does not match objectType's root
 				// element causes Deserialize to throw an InvalidOperationException.
 				MemoryStream ms					= new MemoryStream( Encoding.UTF8.GetBytes( xmlstring ) );
-				result							= (object)xmlSer.Deserialize( ms );
+				result							= xmlSer.Deserialize( ms );
 				ms.Close();
 				if(gLogL.IsDebugEnabled) gLogL.Debug("deserialize: exit");
 				return result;
